@@ -52,9 +52,9 @@ public class way_pointer : MonoBehaviour {
 	}
 	void Update () {
 		
-		// Sets yaw every frame from the x/y offset to the player plus 270 degrees. For example, a
+		// Sets yaw every frame from the x/z offset to the player plus 270 degrees. For example, a
 		// player straight along −x gives atan2 0, so the yaw is 270.
-		undeadEnemy.transform.eulerAngles = new Vector3(0,Mathf.Atan2(undeadEnemy.transform.position.y - waypoints[1].transform.position.y, undeadEnemy.transform.position.x - waypoints[1].transform.position.x) * Mathf.Rad2Deg + 270, 0);
+		undeadEnemy.transform.eulerAngles = new Vector3(0,Mathf.Atan2(waypoints[1].transform.position.z - undeadEnemy.transform.position.z, undeadEnemy.transform.position.x - waypoints[1].transform.position.x) * Mathf.Rad2Deg + 270, 0);
 		
 		if (functionState == 0) {
 			Accell ();

@@ -92,10 +92,10 @@ public class way_pointer2 : MonoBehaviour {
 			accel = 0;
 			smoothRotation=false;
 		}
-		// Facing the player starts only after pointC is reached. Yaw is atan2 of the x/y offset
+		// Facing the player starts only after pointC is reached. Yaw is atan2 of the x/z offset
 		// plus 270 degrees.
 		if (isPlayer) {
-			undeadEnemy.transform.eulerAngles = new Vector3 (0, Mathf.Atan2 (undeadEnemy.transform.position.y - waypoints [1].transform.position.y, undeadEnemy.transform.position.x - waypoints [1].transform.position.x) * Mathf.Rad2Deg + 270, 0);	
+			undeadEnemy.transform.eulerAngles = new Vector3 (0, Mathf.Atan2 (waypoints [1].transform.position.z - undeadEnemy.transform.position.z, undeadEnemy.transform.position.x - waypoints [1].transform.position.x) * Mathf.Rad2Deg + 270, 0);	
 		}
 	}
 	

@@ -59,13 +59,13 @@ public class LevelTests {
 		GameObject front = GameObject.FindWithTag ("a");
 		Assert.Equal (1, front.GetComponent<way_pointer> ().WPindexPointer);
 		Assert.InRange (Distance (front, "Player"), 6.5f, 7);
-		foreach ((string tag, string point) in new[] { ("b", "pointB"), ("c", "pointC") }) {
+		foreach ((string tag, string point) in new[] { ("b", "pointB"), ("c", "pointC") })
+			Assert.InRange (Distance (GameObject.FindWithTag (tag), point), 0, 1.1f);
+		foreach (string tag in new[] { "a", "b", "c" }) {
 			GameObject enemy = GameObject.FindWithTag (tag);
-			Assert.InRange (Distance (enemy, point), 0, 1.1f);
-			Vector3 p = enemy.transform.position, player = GameObject.Find ("Player").transform.position;
-			double half = (Mathf.Atan2 (p.y - player.y, p.x - player.x) * Mathf.Rad2Deg + 270) * Math.PI / 360;
-			Quaternion q = enemy.transform.rotation;
-			Assert.Equal (1, Math.Abs (q.y * Math.Sin (half) + q.w * Math.Cos (half)), 4);
+			Vector3 forward = enemy.transform.rotation * new Vector3 (0, 0, 1);
+			Vector3 toPlayer = GameObject.Find ("Player").transform.position - enemy.transform.position;
+			Assert.Equal (1, (forward.x * toPlayer.x + forward.z * toPlayer.z) / Distance (enemy, "Player"), 3);
 		}
 		Vector3[] stopped = Positions ();
 		Application.RunFrames (2);
