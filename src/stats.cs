@@ -78,9 +78,9 @@ public class stats : MonoBehaviour {
 			progress = GameObject.FindWithTag("progress_stat").guiText;
 			// Progress is the average of the health percent and the kill percent. For example,
 			// health 80 with 3 of 6 kills gives (80 + 50) / 2 = 65.0 %. While killed_no is still
-			// 0, the kill term divides by zero.
+			// 0, the kill term is 0.
 			float h0 = ((PlayerPrefs.GetInt("health_lost")/100f)*100);
-			float k0 = ((PlayerPrefs.GetInt("killed")/killed_no)*100);
+			float k0 = killed_no > 0 ? ((PlayerPrefs.GetInt("killed")/killed_no)*100) : 0;
 			float ans3 = ((k0+h0)/2);
 			progress.text = ans3.ToString("F1")+" % ";
 		}
