@@ -11,7 +11,7 @@ public class stats : MonoBehaviour {
 	public GUIText progress;
 	int health_int;
 	int kill_int;
-	float killed_no;
+	float kill_target;
 	bool isDone;
 	/// <summary>
 	/// This is static, so once it is cleared it stays false in later scenes of the same run unless
@@ -68,7 +68,7 @@ public class stats : MonoBehaviour {
 		}
 	 	if(GameObject.FindWithTag("hint_bar"))
 		{GUIText h =  GameObject.FindWithTag("hint_bar").guiText;
-			h.text = killed_no.ToString();}
+			h.text = kill_target.ToString();}
 		if(GameObject.FindWithTag("bullet_bar"))
 		{GUIText b =  GameObject.FindWithTag("bullet_bar").guiText;
 			// Bullets are stored as the number remaining out of 50, so this shows shots fired. For
@@ -77,10 +77,10 @@ public class stats : MonoBehaviour {
 		if (GameObject.FindWithTag("progress_stat")) {
 			progress = GameObject.FindWithTag("progress_stat").guiText;
 			// Progress is the average of the health percent and the kill percent. For example,
-			// health 80 with 3 of 6 kills gives (80 + 50) / 2 = 65.0 %. While killed_no is still
+			// health 80 with 3 of 6 kills gives (80 + 50) / 2 = 65.0 %. While kill_target is still
 			// 0, the kill term is 0.
 			float h0 = ((PlayerPrefs.GetInt("health_lost")/100f)*100);
-			float k0 = killed_no > 0 ? ((PlayerPrefs.GetInt("killed")/killed_no)*100) : 0;
+			float k0 = kill_target > 0 ? ((PlayerPrefs.GetInt("killed")/kill_target)*100) : 0;
 			float ans3 = ((k0+h0)/2);
 			progress.text = ans3.ToString("F1")+" % ";
 		}
@@ -94,7 +94,7 @@ public class stats : MonoBehaviour {
 		// The first level_N object found sets the kill target: 6, 10, 6, 10 and 12 for levels 1 to
 		// 5.
 		if (GameObject.Find ("level_1")) {
-			killed_no = 6;
+			kill_target = 6;
 			// The kill count must equal the target exactly. isDone makes sure the end sequence
 			// starts only once.
 			if (kill_int == 6 && isDone == false) {
@@ -110,7 +110,7 @@ public class stats : MonoBehaviour {
 				isDone = true;}
 		} 
 		else if (GameObject.Find ("level_2")) {
-			killed_no = 10;
+			kill_target = 10;
 			if (kill_int == 10 && isDone == false) {
 				StartCoroutine("level_ended");
 				PlayerPrefs.SetInt ("killed",kill_int);
@@ -121,7 +121,7 @@ public class stats : MonoBehaviour {
 				isDone = true;}
 		} 
 		else if (GameObject.Find ("level_3")) {
-			killed_no = 6;
+			kill_target = 6;
 			if (kill_int == 6 && isDone == false) {
 				StartCoroutine("level_ended");
 				PlayerPrefs.SetInt ("killed",kill_int);
@@ -132,7 +132,7 @@ public class stats : MonoBehaviour {
 				isDone = true;}
 		} 
 		else if (GameObject.Find ("level_4")) {
-			killed_no = 10;
+			kill_target = 10;
 			if (kill_int == 10 && isDone == false) {
 				StartCoroutine("level_ended");
 				PlayerPrefs.SetInt ("killed",kill_int);
@@ -143,7 +143,7 @@ public class stats : MonoBehaviour {
 				isDone = true;}
 		} 
 		else if (GameObject.Find ("level_5")) {
-			killed_no = 12;
+			kill_target = 12;
 			if (kill_int == 12 && isDone == false) {
 				StartCoroutine("level_ended");
 				PlayerPrefs.SetInt ("killed",kill_int);
