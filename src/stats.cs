@@ -97,7 +97,7 @@ public class stats : MonoBehaviour {
 			kill_target = 6;
 			// The kill count must equal the target exactly. isDone makes sure the end sequence
 			// starts only once.
-			if (kill_int == 6 && isDone == false) {
+			if (kill_int == kill_target && isDone == false) {
 				StartCoroutine("level_ended");
 				PlayerPrefs.SetInt ("killed",kill_int);
 				// level_comp goes up only when it equals this level number plus one. For example,
@@ -111,7 +111,7 @@ public class stats : MonoBehaviour {
 		} 
 		else if (GameObject.Find ("level_2")) {
 			kill_target = 10;
-			if (kill_int == 10 && isDone == false) {
+			if (kill_int == kill_target && isDone == false) {
 				StartCoroutine("level_ended");
 				PlayerPrefs.SetInt ("killed",kill_int);
 				if(PlayerPrefs.GetInt("level_comp")-2 == 1)
@@ -122,7 +122,7 @@ public class stats : MonoBehaviour {
 		} 
 		else if (GameObject.Find ("level_3")) {
 			kill_target = 6;
-			if (kill_int == 6 && isDone == false) {
+			if (kill_int == kill_target && isDone == false) {
 				StartCoroutine("level_ended");
 				PlayerPrefs.SetInt ("killed",kill_int);
 				if(PlayerPrefs.GetInt("level_comp")-3 == 1)
@@ -133,7 +133,7 @@ public class stats : MonoBehaviour {
 		} 
 		else if (GameObject.Find ("level_4")) {
 			kill_target = 10;
-			if (kill_int == 10 && isDone == false) {
+			if (kill_int == kill_target && isDone == false) {
 				StartCoroutine("level_ended");
 				PlayerPrefs.SetInt ("killed",kill_int);
 				if(PlayerPrefs.GetInt("level_comp")-4 == 1)
@@ -144,7 +144,7 @@ public class stats : MonoBehaviour {
 		} 
 		else if (GameObject.Find ("level_5")) {
 			kill_target = 12;
-			if (kill_int == 12 && isDone == false) {
+			if (kill_int == kill_target && isDone == false) {
 				StartCoroutine("level_ended");
 				PlayerPrefs.SetInt ("killed",kill_int);
 				if(PlayerPrefs.GetInt("level_comp")-5 == 1)
