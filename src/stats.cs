@@ -79,10 +79,9 @@ public class stats : MonoBehaviour {
 			// Progress is the average of the health percent and the kill percent. For example,
 			// health 80 with 3 of 6 kills gives (80 + 50) / 2 = 65.0 %. While kill_target is still
 			// 0, the kill term is 0.
-			float h0 = ((PlayerPrefs.GetInt("health_lost")/100f)*100);
-			float k0 = kill_target > 0 ? ((PlayerPrefs.GetInt("killed")/kill_target)*100) : 0;
-			float ans3 = ((k0+h0)/2);
-			progress.text = ans3.ToString("F1")+" % ";
+			float health_percent = ((PlayerPrefs.GetInt("health_lost")/100f)*100);
+			float kill_percent = kill_target > 0 ? ((PlayerPrefs.GetInt("killed")/kill_target)*100) : 0;
+			progress.text = ((kill_percent+health_percent)/2).ToString("F1")+" % ";
 		}
 		if(GameObject.FindWithTag("kill_bar"))
 		{GUIText h =  GameObject.FindWithTag("kill_bar").guiText;
