@@ -67,13 +67,11 @@ public class stats : MonoBehaviour {
 			isHint = false;
 		}
 	 	if(GameObject.FindWithTag("hint_bar"))
-		{GUIText h =  GameObject.FindWithTag("hint_bar").guiText;
-			h.text = kill_target.ToString();}
+		{GameObject.FindWithTag("hint_bar").guiText.text = kill_target.ToString();}
+		// Bullets are stored as the number remaining out of 50, so this shows shots fired. For
+		// example, 30 left shows 20.
 		if(GameObject.FindWithTag("bullet_bar"))
-		{GUIText b =  GameObject.FindWithTag("bullet_bar").guiText;
-			// Bullets are stored as the number remaining out of 50, so this shows shots fired. For
-			// example, 30 left shows 20.
-			b.text = ((50-PlayerPrefs.GetInt("bullets"))).ToString();}
+		{GameObject.FindWithTag("bullet_bar").guiText.text = ((50-PlayerPrefs.GetInt("bullets"))).ToString();}
 		if (GameObject.FindWithTag("progress_stat")) {
 			progress = GameObject.FindWithTag("progress_stat").guiText;
 			// Progress is the average of the health percent and the kill percent. For example,
@@ -84,11 +82,9 @@ public class stats : MonoBehaviour {
 			progress.text = ((kill_percent+health_percent)/2).ToString("F1")+" % ";
 		}
 		if(GameObject.FindWithTag("kill_bar"))
-		{GUIText h =  GameObject.FindWithTag("kill_bar").guiText;
-			h.text = PlayerPrefs.GetInt("killed").ToString();}
+		{GameObject.FindWithTag("kill_bar").guiText.text = PlayerPrefs.GetInt("killed").ToString();}
 		if(GameObject.FindWithTag("health_bar"))
-		{GUIText h =  GameObject.FindWithTag("health_bar").guiText;
-			h.text = PlayerPrefs.GetInt("health_lost").ToString();}
+		{GameObject.FindWithTag("health_bar").guiText.text = PlayerPrefs.GetInt("health_lost").ToString();}
 		
 		// The first level_N object found sets the kill target: 6, 10, 6, 10 and 12 for levels 1 to
 		// 5.
