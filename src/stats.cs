@@ -18,7 +18,7 @@ public class stats : MonoBehaviour {
 	/// something resets it.
 	/// </summary>
 	public static bool isAdd = true;
-	bool isLife;
+	bool isFailed;
 	bool isHint=true;
 	
 	void Start () {
@@ -150,9 +150,9 @@ public class stats : MonoBehaviour {
 		}
 
 		// GameObject.Find only returns active objects, so player_hit_point must still be active at
-		// this point. isLife keeps level_failed from restarting while health stays at or below 0.
-		if (health_int <=0 && isLife==false) {GameObject.Find("player_hit_point").SetActive(false);
-			StartCoroutine("level_failed");isLife = true;}
+		// this point. isFailed keeps level_failed from restarting while health stays at or below 0.
+		if (health_int <=0 && isFailed==false) {GameObject.Find("player_hit_point").SetActive(false);
+			StartCoroutine("level_failed");isFailed = true;}
 	}
 
 	/// <summary>
