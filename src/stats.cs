@@ -30,9 +30,7 @@ public class stats : MonoBehaviour {
 		PlayerPrefs.SetInt ("health_lost", health_int);
 		PlayerPrefs.SetInt ("bullets",50);
 		// Scene index 0 gets no interstitial request. Every later scene requests one at start.
-		if(Application.loadedLevel <= 0)
-		{}
-		else
+		if(Application.loadedLevel > 0)
 			GameObject.Find ("Admob").GetComponent<GoogleMobileAdsDemoScript> ().RequestInterstitial ();
 	}
 
@@ -160,9 +158,7 @@ public class stats : MonoBehaviour {
 	/// first object found for each tag 1 to 5 and a to c.
 	/// </summary>
 	IEnumerator level_ended () {
-		if(Application.loadedLevel <= 0)
-		{}
-		else
+		if(Application.loadedLevel > 0)
 			GameObject.Find ("Admob").GetComponent<GoogleMobileAdsDemoScript> ().RequestInterstitial ();
 		yield return new WaitForSeconds (3f);
 		// This check stops a second completion menu from stacking on one that is already open.
@@ -189,10 +185,8 @@ public class stats : MonoBehaviour {
 	/// Same sequence as level_ended, but it shows the game over menu instead.
 	/// </summary>
 	IEnumerator level_failed () {
-		if(Application.loadedLevel <= 0)
-		{}
-		else
-		GameObject.Find ("Admob").GetComponent<GoogleMobileAdsDemoScript> ().RequestInterstitial ();
+		if(Application.loadedLevel > 0)
+			GameObject.Find ("Admob").GetComponent<GoogleMobileAdsDemoScript> ().RequestInterstitial ();
 		yield return new WaitForSeconds (3f);
 		if (!GameObject.Find ("game_over_menu(Clone)"))
 			Instantiate (Resources.Load ("game_over_menu"));
